@@ -1,0 +1,19 @@
+namespace FenvoVel
+{
+    public enum LogType
+    {
+        Daily, 
+        Weekly,
+        Monthly,
+        Annually
+    };
+
+    public enum MsgType
+    {
+        Unknown,
+        Information,
+        Warning,
+        Error,
+        Success
+    }
+}
