@@ -38,4 +38,18 @@ namespace Aging_Rack
         public ushort crc;
     }
     #endregion
+
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点
+        /// </summary>
+        [System.STAThread]
+        static void Main()
+        {
+            System.Windows.Forms.Application.EnableVisualStyles();
+            Setting.Read();
+            System.Windows.Forms.Application.Run(new LicenseForm());
+        }
+    }
 }
