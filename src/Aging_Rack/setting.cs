@@ -126,7 +126,8 @@ namespace Aging_Rack
         /// <summary>
         /// 保存工作者设置配置文件内容
         /// </summary>
-        public static void Save()
+        /// <returns>保存失败（如文件只读或被占用）时返回false</returns>
+        public static bool Save()
         {
             try
             {
@@ -159,9 +160,11 @@ namespace Aging_Rack
 
                 // IP自动上报模式
                 FenvoVel.Profile.WriteIntValue(INI_SECTION, INI_IP_MODE_KEY, mIPauto, mSettingPath);
+                return true;
             }
             catch
             {
+                return false;
             }
         }
     }

@@ -124,7 +124,7 @@ namespace FenvoVel
                 {
                     bytesToRead = mSerialPort.Read(recvBuf, rptr, nBytesToRead);
                 }
-                catch { }
+                catch { bytesToRead = 0; }
                 
                 if(bytesToRead > 0)
                 {
@@ -150,7 +150,7 @@ namespace FenvoVel
             return rptr;
         }
 
-        public void Send(byte[] data, int dataLen)
+        public bool Send(byte[] data, int dataLen)
         {
             try
             {
@@ -158,12 +158,14 @@ namespace FenvoVel
                 {
                     mSerialPort.DiscardInBuffer();
                     mSerialPort.Write(data, 0, dataLen);
+                    return true;
                 }
             }
             catch{}
+            return false;
         }
 
-        public void Send(string data)
+        public bool Send(string data)
         {
             try
             {
@@ -171,9 +173,11 @@ namespace FenvoVel
                 {
                     mSerialPort.DiscardInBuffer();
                     mSerialPort.Write(data);
+                    return true;
                 }
             }
             catch { }
+            return false;
         }
     }
     #endregion

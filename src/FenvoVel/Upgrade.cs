@@ -19,18 +19,18 @@ namespace FenvoVel
             {
                 HttpWebRequest hwr = (HttpWebRequest)HttpWebRequest.Create(targetFile);
                 hwr.Timeout = 2000;
-                HttpWebResponse hrp = (HttpWebResponse)hwr.GetResponse();
-                Stream sm = hrp.GetResponseStream();
-                Stream fm = new FileStream(savePath, FileMode.Create);
-                int len = sm.Read(bf, 0, bf.Length);
-                while (len > 0)
+                using (HttpWebResponse hrp = (HttpWebResponse)hwr.GetResponse())
+                using (Stream sm = hrp.GetResponseStream())
+                using (Stream fm = new FileStream(savePath, FileMode.Create))
                 {
-                    Application.DoEvents();
-                    fm.Write(bf, 0, len);
-                    len = sm.Read(bf, 0, bf.Length);
+                    int len = sm.Read(bf, 0, bf.Length);
+                    while (len > 0)
+                    {
+                        Application.DoEvents();
+                        fm.Write(bf, 0, len);
+                        len = sm.Read(bf, 0, bf.Length);
+                    }
                 }
-                fm.Close();
-                sm.Close();
                 ret = true;
             }
             catch { }
