@@ -12,7 +12,7 @@ namespace FenvoVel
 
         public SerialPort mSerialPort;
 
-        public Uart(SerialPort serialPort, int baudRate = 9600, int dataBits = 8, Parity parity = System.IO.Ports.Parity.None, StopBits stopBits = System.IO.Ports.StopBits.One)
+        public Uart(SerialPort serialPort, int baudRate = 9600, int dataBits = 8, Parity parity = Parity.None, StopBits stopBits = StopBits.One)
         {
             int nByteLen = 1;
 
@@ -25,7 +25,7 @@ namespace FenvoVel
             mSerialPort.DtrEnable = true;
 
             nByteLen += mSerialPort.DataBits + (int)mSerialPort.StopBits;
-            if (mSerialPort.Parity != System.IO.Ports.Parity.None) nByteLen += 1;
+            if (mSerialPort.Parity != Parity.None) nByteLen += 1;
             mByteUsedTime = (nByteLen * 1000) / mSerialPort.BaudRate;  // ms
             mByteDelay = mByteUsedTime + 2;
             if (mByteDelay < 20) mByteDelay = 20;
