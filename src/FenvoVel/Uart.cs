@@ -114,7 +114,7 @@ namespace FenvoVel
         public int Receive(byte[] recvBuf, int bufLen)
         {
             int rptr = 0;
-            int bytesToRead = 0;
+            int bytesRead = 0;
             int nDelayTime = 0;
             int nBytesToRead = bufLen;
 
@@ -122,13 +122,13 @@ namespace FenvoVel
             {
                 try
                 {
-                    bytesToRead = mSerialPort.Read(recvBuf, rptr, nBytesToRead);
+                    bytesRead = mSerialPort.Read(recvBuf, rptr, nBytesToRead);
                 }
-                catch { bytesToRead = 0; }
+                catch { bytesRead = 0; }
                 
-                if(bytesToRead > 0)
+                if(bytesRead > 0)
                 {
-                    rptr += bytesToRead;
+                    rptr += bytesRead;
                     nDelayTime = 0;
                     nBytesToRead = 0;
                     while (nDelayTime < mByteDelay && nBytesToRead == 0)
@@ -145,7 +145,7 @@ namespace FenvoVel
                     if (nBytesToRead == 0) break;
                     if (rptr + nBytesToRead > bufLen) nBytesToRead = bufLen - rptr;
                 } 
-            }while(bytesToRead > 0 && mSerialPort.IsOpen);
+            }while(bytesRead > 0 && mSerialPort.IsOpen);
 
             return rptr;
         }
