@@ -1,7 +1,3 @@
-using System;
-using System.Windows.Forms;
-using System.Management;
-
 namespace Aging_Rack
 {
     partial class LicenseForm
