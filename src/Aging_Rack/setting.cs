@@ -32,7 +32,7 @@ namespace Aging_Rack
         public static string mMqttAddr;                 // Mqtt地址
 
         /// <summary>
-        /// 读取工程者设置配置文件内容
+        /// 读取工作者设置配置文件内容
         /// </summary>
         public static void Read()
         {
